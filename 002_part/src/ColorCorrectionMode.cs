@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public enum ColorCorrectionMode : int
+{
+	Simple = 0,
+	Advanced = 1,
+}

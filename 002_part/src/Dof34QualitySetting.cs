@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public enum Dof34QualitySetting : int
+{
+	OnlyBackground = 1,
+	BackgroundAndForeground = 2,
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+[System.Serializable]
+public enum ShaftsScreenBlendMode : int
+{
+	Screen = 0,
+	Add = 1,
+}
+[System.Serializable]
+public enum SunShaftsResolution : int
+{
+	Low = 0,
+	Normal = 1,
+	High = 2,
+}
