@@ -96,7 +96,7 @@ public class GameMenu : MonoBehaviour
         if (Gameover)
         {
         	checkpoints = false;
-        	
+        	PlayerPrefs.SetString("GameOver", "true");
             PlayerPrefs.Save();
 	        if (PlayerPrefs.GetInt("BestScore", 0) < PlayerPrefs.GetInt("Score", 0))
 	        {
