@@ -97,7 +97,7 @@ public static class Program
             s += " | z " + bike.transform.position.z.ToString("0.0") + " | panel "
                 + (menu.PausePanel.activeSelf ? "pause" : menu.CompletePanel.activeSelf ? "complete"
                 : menu.OverPanel.activeSelf ? "over" : menu.GamePlay.activeSelf ? "gameplay" : "none")
-                + " | fuel " + fuel.value.ToString("0.0") + " | timer " + timer.text;
+                + " | fuel " + fuelgenerate.fuelrecord.ToString("0.0") + " (gauge " + fuel.value.ToString("0.0") + ") | timer " + timer.text;
             s += " | controls " + On(menu.controlbtns.activeSelf) + " | sound " + On(bike.GetComponent<AudioSource>().enabled)
                 + " | race " + GameMenu.pressrace + " left " + GameMenu.leftpress + " right " + GameMenu.rightpress
                 + " stop " + GameMenu.steerstop + " | bike camera " + On(camChild.activeSelf)
