@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Globalization;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -121,6 +123,12 @@ public class GameTests
         Do("click next", "run 1");
         Assert.Equal("Level1.3", Scene);
         Assert.Equal("1.3", PlayerPrefs.GetString("PlayLevel"));
+        var culture = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+        try { Do("click next", "run 1"); }
+        finally { Thread.CurrentThread.CurrentCulture = culture; }
+        Assert.Equal("Level1.4", Scene);
+        Assert.Equal("1.4", PlayerPrefs.GetString("PlayLevel"));
     }
 
     [Fact]
@@ -148,7 +156,7 @@ public class GameTests
         Assert.Equal(new[] { false, false, false, true }, Panels());
         Assert.Equal(0, Time.timeScale);
         Assert.Equal(100, Pref("BestScore"));
-        Assert.Equal(10, Pref("TotalScore"));
+        Assert.Equal(5, Pref("TotalScore"));
         Do("hit car");
         Assert.Equal(5, Pref("Score"));
         PlayerPrefs.SetInt("BestScore", 3);
@@ -233,13 +241,16 @@ public class GameTests
     }
 
     [Fact]
-    public void TouchingAWallStopsTime()
+    public void TouchingAWallEndsTheGame()
     {
-        Do("hit leftcol");
-        Assert.Equal(0, Time.timeScale);
-        Time.timeScale = 1;
-        Do("hit rightcol");
-        Assert.Equal(0, Time.timeScale);
+        foreach (var wall in new[] { "leftcol", "rightcol" })
+        {
+            Load("1.1");
+            Do("hit " + wall, "run 121");
+            Assert.True(Menu.OverPanel.activeSelf);
+            Assert.Equal(0, Time.timeScale);
+            Time.timeScale = 1;
+        }
     }
 
     [Fact]
@@ -267,7 +278,7 @@ public class GameTests
         Assert.Equal(0, Program.fuel.value);
         Assert.True(Menu.OverPanel.activeSelf);
         Do("run 60");
-        Assert.Equal(10, Pref("TotalScore"));
+        Assert.Equal(5, Pref("TotalScore"));
     }
 
     [Fact]
@@ -286,7 +297,7 @@ public class GameTests
         Do("hit TimeTank", "run 150");
         Assert.Equal("0.0", Program.timer.text);
         Assert.True(Menu.OverPanel.activeSelf);
-        Assert.Equal(10, Pref("TotalScore"));
+        Assert.Equal(5, Pref("TotalScore"));
     }
 
     [Fact]

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
+using System.Globalization;
 
 public class GameMenu : MonoBehaviour
 {
@@ -91,8 +92,8 @@ public class GameMenu : MonoBehaviour
         }
         
         
-        // Gameover is cleared below, so TotalScore gains Score only once per game over. BestScore
-        // is raised only when Score is higher.
+        // Gameover is cleared below, so this block runs once per game over. BestScore is raised
+        // only when Score is higher. TotalScore already gained each checkpoint's points.
         if (Gameover)
         {
         	checkpoints = false;
@@ -103,7 +104,6 @@ public class GameMenu : MonoBehaviour
 	            PlayerPrefs.SetInt("BestScore", PlayerPrefs.GetInt("Score", 0));
 	            PlayerPrefs.Save();
 	        }
-            PlayerPrefs.SetInt("TotalScore", PlayerPrefs.GetInt("TotalScore") + PlayerPrefs.GetInt("Score", 0));
             
             
             
@@ -204,16 +204,16 @@ public class GameMenu : MonoBehaviour
     	Time.timeScale = 1; 
     	
     	string str = PlayerPrefs.GetString("PlayLevel");
-    	float current = float.Parse(str);
+    	float current = float.Parse(str, CultureInfo.InvariantCulture);
     	// PlayLevel holds a level number such as "1.1"; adding 0.1 gives 1.2, and the next scene
     	// loaded is "Level1.2".
     	float total = current + 0.1f;
-    	string sum = ""+total;
+    	string sum = total.ToString(CultureInfo.InvariantCulture);
     	
     	PlayerPrefs.SetString("PlayLevel", ""+sum);	
     	print(PlayerPrefs.GetString("PlayLevel"));
     	// Scene names must follow the same "Level" plus number pattern, or the load fails.
-    	SceneManager.LoadScene("Level" + total);
+    	SceneManager.LoadScene("Level" + sum);
     	
     	
     }

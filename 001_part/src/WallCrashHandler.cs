@@ -16,9 +16,8 @@ public class WallCrashHandler : MonoBehaviour {
        
         if(col1.gameObject.tag=="leftcol" || col1.gameObject.tag == "rightcol")
         {
-            // A zero time scale freezes physics and every deltaTime-based timer. Nothing here
-            // restores it.
-            Time.timeScale = 0;
+            // A wall crash ends the game; the game-over panel freezes time two seconds later.
+            GameMenu.Gameover = true;
             transform.localRotation = Quaternion.identity;
         }
     }
