@@ -75,7 +75,7 @@ public class GameMenu : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {
-    	Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+    	Screen.sleepTimeout = SleepTimeout.NeverSleep;
     	
         // CheckPause is false while any panel is open, so Escape (the Android back button) cannot
         // pause twice.
@@ -210,7 +210,7 @@ public class GameMenu : MonoBehaviour
     	float total = current + 0.1f;
     	string sum = total.ToString(CultureInfo.InvariantCulture);
     	
-    	PlayerPrefs.SetString("PlayLevel", ""+sum);	
+    	PlayerPrefs.SetString("PlayLevel", sum);	
     	print(PlayerPrefs.GetString("PlayLevel"));
     	// Scene names must follow the same "Level" plus number pattern, or the load fails.
     	SceneManager.LoadScene("Level" + sum);

@@ -12,9 +12,8 @@ public class TrackScript : MonoBehaviour
 		// Once the bike is 176.7549 past this piece, it jumps ahead 2552.5, so z 0 becomes 2552.5.
 		if (transform.position.z + 176.7549f < bike.position.z)
 		{
-			float z = transform.position.z + 2552.5f;
 			Vector3 v = transform.position;
-			v.z = z;
+			v.z += 2552.5f;
 			transform.position = v;
 		}
 	}

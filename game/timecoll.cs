@@ -28,7 +28,7 @@ public class timecoll : MonoBehaviour
             
         }
         // The timer is shown with one decimal, e.g. 59.87 becomes "59.9".
-        showtiem.text = "" + timer.ToString("0.0");
+        showtiem.text = timer.ToString("0.0");
         if (timer < 0 )
         {
             // The flag sets game over once and freezes the display at 0.
@@ -57,6 +57,6 @@ public class timecoll : MonoBehaviour
 
     public void intstime()
     {
-        GameObject instance1 = Instantiate(TimeTanker, new Vector3(-27f, 103f, Bike.transform.position.z + 2100f), Quaternion.Euler(0, 0, 0));
+        Instantiate(TimeTanker, new Vector3(-27f, 103f, Bike.transform.position.z + 2100f), Quaternion.Euler(0, 0, 0));
     }
 }
