@@ -99,43 +99,43 @@ public class repeatTrack1 : MonoBehaviour
 			{
 				// Each vehicle starts 250 units ahead at height 100 in its own lane x, and is
 				// destroyed after 25 seconds whatever happens.
-				Destroy(GameObject.Instantiate(vic1, new Vector3(-21.54f, 100, Bike.transform.position.z + 250), Quaternion.Euler(0, 0, 0)), 25);
+				Destroy(GameObject.Instantiate(vic1, new Vector3(-21.54f, 100, Bike.transform.position.z + 250), Quaternion.identity), 25);
 			}
 			else if (a == 2)
 			{
-				Destroy(GameObject.Instantiate(vic2, new Vector3(-25, 100, Bike.transform.position.z + 250), Quaternion.Euler(0, 0, 0)), 25);
+				Destroy(GameObject.Instantiate(vic2, new Vector3(-25, 100, Bike.transform.position.z + 250), Quaternion.identity), 25);
 			}
 			else if (a == 3)
 			{
-				Destroy(GameObject.Instantiate(vic3, new Vector3(-28.01f, 100, Bike.transform.position.z + 250), Quaternion.Euler(0, 0, 0)), 25);
+				Destroy(GameObject.Instantiate(vic3, new Vector3(-28.01f, 100, Bike.transform.position.z + 250), Quaternion.identity), 25);
 			}
 			else if (a == 4)
 			{
-				Destroy(GameObject.Instantiate(vic4, new Vector3(-30.91f, 100, Bike.transform.position.z + 250), Quaternion.Euler(0, 0, 0)), 25);
+				Destroy(GameObject.Instantiate(vic4, new Vector3(-30.91f, 100, Bike.transform.position.z + 250), Quaternion.identity), 25);
 			}
 			else if (a == 5)
 			{
-				Destroy(GameObject.Instantiate(vic5, new Vector3(-34.14f, 100, Bike.transform.position.z + 250), Quaternion.Euler(0, 0, 0)), 25);
+				Destroy(GameObject.Instantiate(vic5, new Vector3(-34.14f, 100, Bike.transform.position.z + 250), Quaternion.identity), 25);
 			}
 			if (a == 6)
 			{
-				Destroy(GameObject.Instantiate(vic6, new Vector3(-23.31f, 100, Bike.transform.position.z + 250), Quaternion.Euler(0, 0, 0)), 25);
+				Destroy(GameObject.Instantiate(vic6, new Vector3(-23.31f, 100, Bike.transform.position.z + 250), Quaternion.identity), 25);
 			}
 			else if (a == 7)
 			{
-				Destroy(GameObject.Instantiate(vic7, new Vector3(-26.57f, 100, Bike.transform.position.z + 250), Quaternion.Euler(0, 0, 0)), 25);
+				Destroy(GameObject.Instantiate(vic7, new Vector3(-26.57f, 100, Bike.transform.position.z + 250), Quaternion.identity), 25);
 			}
 			else if (a == 8)
 			{
-				Destroy(GameObject.Instantiate(vic8, new Vector3(-29.42f, 100, Bike.transform.position.z + 250), Quaternion.Euler(0, 0, 0)), 25);
+				Destroy(GameObject.Instantiate(vic8, new Vector3(-29.42f, 100, Bike.transform.position.z + 250), Quaternion.identity), 25);
 			}
 			else if (a == 9)
 			{
-				Destroy(GameObject.Instantiate(vic9, new Vector3(-32.35f, 100, Bike.transform.position.z + 250), Quaternion.Euler(0, 0, 0)), 25);
+				Destroy(GameObject.Instantiate(vic9, new Vector3(-32.35f, 100, Bike.transform.position.z + 250), Quaternion.identity), 25);
 			}
 			else if (a == 10)
 			{
-				Destroy(GameObject.Instantiate(vic10, new Vector3(-34.85f, 100, Bike.transform.position.z + 250), Quaternion.Euler(0, 0, 0)), 25);
+				Destroy(GameObject.Instantiate(vic10, new Vector3(-34.85f, 100, Bike.transform.position.z + 250), Quaternion.identity), 25);
 			}
 		}
 	}

@@ -57,6 +57,6 @@ public class timecoll : MonoBehaviour
 
     public void intstime()
     {
-        Instantiate(TimeTanker, new Vector3(-27f, 103f, Bike.transform.position.z + 2100f), Quaternion.Euler(0, 0, 0));
+        Instantiate(TimeTanker, new Vector3(-27f, 103f, Bike.transform.position.z + 2100f), Quaternion.identity);
     }
 }
