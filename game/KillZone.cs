@@ -20,14 +20,14 @@ public class KillZone : MonoBehaviour {
             GameMenu.Gameover = true;
         }
     }
-    public void OnCollisionEnter(Collision col1)
+    public void OnCollisionEnter(Collision collision)
     {
         // Wall contact straightens the vehicle without stopping time.
-        if(col1.gameObject.tag=="leftcol")
+        if(collision.gameObject.tag=="leftcol")
         {
             transform.localRotation = Quaternion.identity;
         }
-         if(col1.gameObject.tag=="rightcol")
+         if(collision.gameObject.tag=="rightcol")
         {
             transform.localRotation = Quaternion.identity;
         }

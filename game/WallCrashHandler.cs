@@ -11,10 +11,10 @@ public class WallCrashHandler : MonoBehaviour {
 	void Update () {
 		
 	}
-    public void OnCollisionEnter(Collision col1)
+    public void OnCollisionEnter(Collision collision)
     {
        
-        if(col1.gameObject.tag=="leftcol" || col1.gameObject.tag == "rightcol")
+        if(collision.gameObject.tag=="leftcol" || collision.gameObject.tag == "rightcol")
         {
             // A wall crash ends the game; the game-over panel freezes time two seconds later.
             GameMenu.Gameover = true;

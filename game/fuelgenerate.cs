@@ -48,27 +48,27 @@ public class fuelgenerate : MonoBehaviour
             {
                 print("hjhhj");
                 SpawnStage = 2;
-                GameObject instance1 = Instantiate(fueltank, new Vector3(-32.63f, 100.5f, Bike.transform.position.z + 300f), Quaternion.identity);
+                GameObject tank = Instantiate(fueltank, new Vector3(-32.63f, 100.5f, Bike.transform.position.z + 300f), Quaternion.identity);
                 // An uncollected tank is removed after 45 seconds.
-                Destroy(instance1, 45f);
+                Destroy(tank, 45f);
             }
             else if(SpawnStage==2)
             {
                 SpawnStage = 3;
-                GameObject instance1 = Instantiate(fueltank, new Vector3(-23.46f, 100.5f, Bike.transform.position.z + 300f), Quaternion.identity);
-                Destroy(instance1, 45f);
+                GameObject tank = Instantiate(fueltank, new Vector3(-23.46f, 100.5f, Bike.transform.position.z + 300f), Quaternion.identity);
+                Destroy(tank, 45f);
             }
             else if(SpawnStage==3)
             {
                 SpawnStage = 4;
-                GameObject instance1 = Instantiate(fueltank, new Vector3(-29.48f, 100.5f, Bike.transform.position.z + 300f), Quaternion.identity);
-                Destroy(instance1, 45f);
+                GameObject tank = Instantiate(fueltank, new Vector3(-29.48f, 100.5f, Bike.transform.position.z + 300f), Quaternion.identity);
+                Destroy(tank, 45f);
             }
             else if(SpawnStage==4)
             {
                 SpawnStage = 1;
-                GameObject instance1 = Instantiate(fueltank, new Vector3(-26.54f, 100.5f, Bike.transform.position.z + 300f), Quaternion.identity);
-                Destroy(instance1, 45f);
+                GameObject tank = Instantiate(fueltank, new Vector3(-26.54f, 100.5f, Bike.transform.position.z + 300f), Quaternion.identity);
+                Destroy(tank, 45f);
             }
         }
         if (fuel.value <= 0f)

@@ -93,47 +93,47 @@ public class repeatTrack1 : MonoBehaviour
 			// The next spawn point is measured from the bike, not from the old threshold, so at
 			// most one vehicle spawns per frame.
 			carDistance = (int)(Bike.transform.position.z + 50);
-			// The int upper bound is exclusive, so a is 1 to 10, one per vehicle prefab.
-			int a = Random.Range(1, 11);
-			if (a == 1)
+			// The int upper bound is exclusive, so vehicle is 1 to 10, one per vehicle prefab.
+			int vehicle = Random.Range(1, 11);
+			if (vehicle == 1)
 			{
 				// Each vehicle starts 250 units ahead at height 100 in its own lane x, and is
 				// destroyed after 25 seconds whatever happens.
 				Destroy(GameObject.Instantiate(vic1, new Vector3(-21.54f, 100, Bike.transform.position.z + 250), Quaternion.identity), 25);
 			}
-			else if (a == 2)
+			else if (vehicle == 2)
 			{
 				Destroy(GameObject.Instantiate(vic2, new Vector3(-25, 100, Bike.transform.position.z + 250), Quaternion.identity), 25);
 			}
-			else if (a == 3)
+			else if (vehicle == 3)
 			{
 				Destroy(GameObject.Instantiate(vic3, new Vector3(-28.01f, 100, Bike.transform.position.z + 250), Quaternion.identity), 25);
 			}
-			else if (a == 4)
+			else if (vehicle == 4)
 			{
 				Destroy(GameObject.Instantiate(vic4, new Vector3(-30.91f, 100, Bike.transform.position.z + 250), Quaternion.identity), 25);
 			}
-			else if (a == 5)
+			else if (vehicle == 5)
 			{
 				Destroy(GameObject.Instantiate(vic5, new Vector3(-34.14f, 100, Bike.transform.position.z + 250), Quaternion.identity), 25);
 			}
-			if (a == 6)
+			if (vehicle == 6)
 			{
 				Destroy(GameObject.Instantiate(vic6, new Vector3(-23.31f, 100, Bike.transform.position.z + 250), Quaternion.identity), 25);
 			}
-			else if (a == 7)
+			else if (vehicle == 7)
 			{
 				Destroy(GameObject.Instantiate(vic7, new Vector3(-26.57f, 100, Bike.transform.position.z + 250), Quaternion.identity), 25);
 			}
-			else if (a == 8)
+			else if (vehicle == 8)
 			{
 				Destroy(GameObject.Instantiate(vic8, new Vector3(-29.42f, 100, Bike.transform.position.z + 250), Quaternion.identity), 25);
 			}
-			else if (a == 9)
+			else if (vehicle == 9)
 			{
 				Destroy(GameObject.Instantiate(vic9, new Vector3(-32.35f, 100, Bike.transform.position.z + 250), Quaternion.identity), 25);
 			}
-			else if (a == 10)
+			else if (vehicle == 10)
 			{
 				Destroy(GameObject.Instantiate(vic10, new Vector3(-34.85f, 100, Bike.transform.position.z + 250), Quaternion.identity), 25);
 			}
