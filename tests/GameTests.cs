@@ -234,7 +234,7 @@ public class GameTests
         Assert.True(GameMenu.Gameover);
         foreach (var wall in new[] { "leftcol", "rightcol" })
         {
-            Program.bike.transform.localRotation = Quaternion.Euler(0, 30, 0);
+            Program.bike.transform.localRotation = new Quaternion(0, 1, 0, 0);
             Program.bike.GetComponent<KillZone>().OnCollisionEnter(new Collision(Tagged(wall)[0]));
             Assert.Equal(Quaternion.identity, Program.bike.transform.localRotation);
         }
